@@ -1,5 +1,6 @@
 using System;
 using log4net;
+[assembly: log4net.Config.XmlConfigurator(Watch = true)]
 
 namespace MW_Log
 {

@@ -2,10 +2,6 @@ using LANRAVEX;
 using System;
 using System.Collections.Concurrent;
 using System.Data.SqlClient;
-using static MesWork.B_M_DataBase;
-using static MesWork.B_S_C_Opera;
-using static LANRAVEX.S_C_Queue;
-using static OpcBasic.TagTrigger;
 
 namespace MesWork
 {

@@ -6,8 +6,6 @@ using System.Collections.Concurrent;//ConcurrentDictionary
 
 using LANRAVEX;
 using OpcBasic;
-using BasicData;
-using Log;
 
 namespace MesWork
 {

@@ -1,5 +1,4 @@
 using MesWork;
-using MesWork.Model;//Joints
 
 using System;
 using System.Collections.Generic;
@@ -7,12 +6,9 @@ using System.Collections.Concurrent;
 using System.Linq;
 using OpcBasic;
 using System.Threading;
-using LogTag;
-using BasicData;
 using System.Data.OleDb;
 using Newtonsoft.Json;
 using HslCommunication.Robot.FANUC;
-using HslCommunication.Profinet.Omron;
 
 namespace MesWork
 {

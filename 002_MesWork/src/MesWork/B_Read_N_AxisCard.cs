@@ -1,18 +1,13 @@
 using MesWork;
-using MesWork.Model;//Joints
 
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using OpcBasic;
 using System.Threading;
-using LogTag;
-using BasicData;
 using System.Data.OleDb;
 using Newtonsoft.Json;
 using HslCommunication.Robot.FANUC;
-using HslCommunication.Profinet.Omron;
-using ConLink;
 namespace MesWork
 {
     //读取轴卡的各个轴/NAxis

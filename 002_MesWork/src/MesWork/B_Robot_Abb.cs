@@ -6,6 +6,7 @@ using System.Threading;
 using MQTTnet;
 using System.Security.Cryptography;
 using MesWork;
+using OpcBasic;
 
 namespace MesWork
 {
@@ -45,7 +46,7 @@ namespace MesWork
 
         /// <summary>
         /// TagID_DoorOpen and TagID_DoorClose are each "signalAddress,tagID". A value without a
-        /// comma throws in Split(',')[1] before any thread starts.
+        /// comma, such as the empty one LoadDevice gives, has an empty tag ID.
         /// </summary>
         public void Start(string ip, string cname, int interval, int intervalUpdate, string DeviceCode, string OpName, List<JointConfig> Joints, string TagID_DoorOpen = "", string TagID_DoorClose = "", string TagID_Axis_7 = "")
         {
@@ -58,10 +59,10 @@ namespace MesWork
             this.TagID_Axis_7 = TagID_Axis_7;
 
             string robotWorkbench_1_Addr = TagID_DoorOpen.Split(',')[0];
-            string robotWorkbench_1_TagID = TagID_DoorOpen.Split(',')[1];
+            string robotWorkbench_1_TagID = (TagID_DoorOpen + ",").Split(',')[1];
 
             string robotWorkbench_2_Addr = TagID_DoorClose.Split(',')[0];
-            string robotWorkbench_2_TagID = TagID_DoorClose.Split(',')[1];
+            string robotWorkbench_2_TagID = (TagID_DoorClose + ",").Split(',')[1];
 
             #region 读 DT_C_B_STATUS
             new System.Threading.Thread(new System.Threading.ThreadStart(() =>

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
-using HslCommunication.Profinet.Omron;
 using HslCommunication.Robot.FANUC;
-using BasicData;
 using OpcBasic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Log;
 
 namespace MesWork
 {

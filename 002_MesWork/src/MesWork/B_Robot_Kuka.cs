@@ -1,7 +1,6 @@
 using HslCommunication;
 using HslCommunication.Core.Net;
 using HslCommunication.Robot.KUKA;
-using MW_LogApi;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -110,11 +109,11 @@ namespace MesWork
                       {
                           md5Pos = MD5;
                           //更新JavaMes
-                          int ss = MesWorkForm.SendMsg(strMove_Joint);
+                          MesWorkForm.SendMsg(strMove_Joint);
 
                           //更新JavaMes
                           string strDevice_Info = MesWorkForm.Make_DeviceInfo(this);
-                          int sss = MesWorkForm.SendMsg(strDevice_Info);
+                          MesWorkForm.SendMsg(strDevice_Info);
                       }
 
 
@@ -149,11 +148,11 @@ namespace MesWork
 
                          string strMove_Joint = MesWorkForm.Move_Joint(Joints);
                          //更新JavaMes
-                         int ss = MesWorkForm.SendMsg(strMove_Joint);
+                         MesWorkForm.SendMsg(strMove_Joint);
 
                          //更新JavaMes
                          string strDevice_Info = MesWorkForm.Make_DeviceInfo(this);
-                         int sss = MesWorkForm.SendMsg(strDevice_Info);
+                         MesWorkForm.SendMsg(strDevice_Info);
                      }
                      catch (Exception ex)
                      {

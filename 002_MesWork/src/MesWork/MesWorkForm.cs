@@ -5,7 +5,6 @@ using HslCommunication;
 using HslCommunication.BasicFramework;
 using HslCommunication.Core.Net;
 using HslCommunication.Enthernet;
-using HslCommunication.Reflection;
 using MQTTnet;
 using MQTTnet.Client;
 using MQTTnet.Client.Connecting;
@@ -16,8 +15,6 @@ using MQTTnet.Extensions.ManagedClient;
 using MQTTnet.Formatter;
 using Newtonsoft.Json;
 using OpcBasic;
-using OpcData;
-using OpcDriver;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -34,7 +31,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using X_Data;
+using MesServerStore = MesWork;
 
 namespace MesWork
 {
@@ -667,6 +664,7 @@ namespace MesWork
             }
             CommunicationCheckOnLine();
             LoadDevice(scadaConfig);
+            Loop_Slow_Task();
             Thread.Sleep(200); //放在最后启动，不会出字典集合key重复
             StartServer(2000);
             Thread.Sleep(200); //放在最后启动，不会出字典集合key重复
@@ -1027,7 +1025,7 @@ namespace MesWork
             foreach (KeyValuePair<string, object> item in dc_Robot)
             {
                 string key = item.Key;// 设备类型|设备ID
-                B_Robot_Kuka Robot = (B_Robot_Kuka)item.Value;
+                dynamic Robot = item.Value;
                 // Every robot sets the same icon, so it ends up showing the state of the last
                 // entry in dictionary order.
                 OnLineState_C(pb_OnLine_ROBOT, Robot.OnLine);
