@@ -36,12 +36,20 @@ namespace MesWork.Tests
         private void StartBroker()
         {
             broker = Process.Start(new ProcessStartInfo("mosquitto", "-p " + port) { UseShellExecute = false, RedirectStandardError = true });
-            Thread.Sleep(300);
             sub?.Kill();
-            sub = Process.Start(new ProcessStartInfo("mosquitto_sub", "-p " + port + " -v -t #") { UseShellExecute = false, RedirectStandardOutput = true });
-            sub.OutputDataReceived += (s, e) => { lock (seen) seen.Add(e.Data); };
-            sub.BeginOutputReadLine();
-            Thread.Sleep(300);
+            lock (seen) seen.Clear();
+            App.Until(() =>
+            {
+                Thread.Sleep(100);
+                if (sub == null || sub.HasExited)
+                {
+                    sub = Process.Start(new ProcessStartInfo("mosquitto_sub", "-p " + port + " -v -t #") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+                    sub.OutputDataReceived += (s, e) => { lock (seen) seen.Add(e.Data); };
+                    sub.BeginOutputReadLine();
+                }
+                Publish("probe", "ready");
+                lock (seen) return seen.Contains("probe ready");
+            });
         }
 
         private void Publish(string topic, string text) =>
