@@ -12,4 +12,4 @@ cd stubs/DeviceSim
 mono bin/Debug/DeviceSim.exe 18001=replies/fanuc.txt 17000=replies/kuka.txt 15515=replies/abb.txt 12000=replies/epson.txt 18100=replies/edm.txt &
 trap "kill $!" EXIT
 cd ../../002_MesWork/bin/Debug
-if [ -n "$DISPLAY" ]; then mono MesWork.exe; else xvfb-run -a -s "-screen 0 1280x800x24" mono MesWork.exe; fi
+if [ -n "$DISPLAY" ]; then mono MesWork.exe; else xvfb-run -a -s "-screen 0 1920x1080x24" mono MesWork.exe; fi
