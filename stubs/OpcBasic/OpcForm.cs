@@ -8,14 +8,12 @@ namespace OpcBasic
     public class OpcForm : Form
     {
         private const int ValueColumn = 4;
-        private readonly int isDemo;
         private readonly DataGridView grid = new DataGridView();
         private readonly Timer timer = new Timer();
         private bool refreshing;
 
         public OpcForm(int isDemo)
         {
-            this.isDemo = isDemo;
             Text = "PLC监控";
             Size = new Size(800, 500);
             grid.Dock = DockStyle.Fill;

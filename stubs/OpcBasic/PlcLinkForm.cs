@@ -19,8 +19,7 @@ namespace OpcBasic
         private static Dictionary<string, string> lastReported = new Dictionary<string, string>();
         private static readonly Dictionary<string, byte[]> byteMemory = new Dictionary<string, byte[]>();
         private static readonly object sync = new object();
-        private static int isDemo, isWriteMonitorLog;
-        private static bool flag1, flag2;
+        private static int isWriteMonitorLog;
         private Thread scanThread;
         private ManualResetEvent stopEvent;
 
@@ -78,10 +77,7 @@ namespace OpcBasic
                     opNameList = tags.Select(t => t.OpName).Distinct().ToList();
                     lastReported = tags.ToDictionary(t => t.TagID, t => ValueText(t.TagValue));
                     DriverCache["Cache_Tag"] = cache;
-                    isDemo = isDemoServer;
                     isWriteMonitorLog = writeMonitorLog;
-                    flag1 = option1;
-                    flag2 = option2;
                 }
             }
             catch (Exception ex)
@@ -98,10 +94,7 @@ namespace OpcBasic
             {
                 while (!stopEvent.WaitOne(interval))
                 {
-                    foreach (string ip in Tags.Select(t => t.IP).Distinct())
-                    {
-                        PlcStateEvent(this, new PlcStateEvetnArgs { IP = ip, OnLine = true });
-                    }
+                    ReportPlcs(true);
                     foreach (TagFormat tf in Tags.Where(t => t.IsMonitor == 1))
                     {
                         Report(tf, "0");
@@ -118,9 +111,15 @@ namespace OpcBasic
             stopEvent.Set();
             scanThread.Join(timeout);
             scanThread = null;
+            ReportPlcs(false);
+        }
+
+        // One state event per PLC (distinct IP) of the table.
+        private void ReportPlcs(bool onLine)
+        {
             foreach (string ip in Tags.Select(t => t.IP).Distinct())
             {
-                PlcStateEvent(this, new PlcStateEvetnArgs { IP = ip, OnLine = false });
+                PlcStateEvent(this, new PlcStateEvetnArgs { IP = ip, OnLine = onLine });
             }
         }
 
@@ -136,10 +135,11 @@ namespace OpcBasic
         private void Report(TagFormat tf, string isFirstValue)
         {
             CustomeEvetnArgs args;
+            string text;
             lock (sync)
             {
                 object value = tf.TagValue;
-                string text = ValueText(value);
+                text = ValueText(value);
                 if (isFirstValue == "0" && lastReported.TryGetValue(tf.TagID, out string last) && last == text) return;
                 lastReported[tf.TagID] = text;
                 args = new CustomeEvetnArgs
@@ -150,7 +150,7 @@ namespace OpcBasic
             }
             if (isFirstValue == "0" && isWriteMonitorLog == 1)
             {
-                E_WriteLog(Enum_LogType.Info, "PLC", tf.TagID + " " + tf.OpName + " " + ValueText(args.TagValue));
+                E_WriteLog(Enum_LogType.Info, "PLC", tf.TagID + " " + tf.OpName + " " + text);
             }
             OPCTagData_TagDataOnChangeMIS(this, args);
         }

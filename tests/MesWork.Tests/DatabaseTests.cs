@@ -17,14 +17,6 @@ namespace MesWork.Tests
         private static string AgvConnectStr =>
             JsonConvert.DeserializeObject<ScadaConfig>(File.ReadAllText("config.json")).MachineTool.Single(m => m.Type == "AGV").ConnectStr;
 
-        private static string Log()
-        {
-            using (StreamReader reader = new StreamReader(new FileStream("Log/MesWork.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-            {
-                return reader.ReadToEnd();
-            }
-        }
-
         [Fact]
         public void J14_Agv_FiresTheFirstMoveByAidOncePerChange_AndIsOfflineWithoutItsDatabase()
         {
@@ -65,8 +57,8 @@ namespace MesWork.Tests
 
             string saved = MesWorkForm.ConnectionString;
             MesWorkForm.ConnectionString = "Data Source=127.0.0.1;J6 Key='x'";
-            int before = Log().Length;
-            Func<int> failures = () => Regex.Matches(Log().Substring(before), @"【类别：Alarm】\r\n【内容】：Keyword not supported: \*\*j6 key\*\*").Count;
+            int before = App.LogText().Length;
+            Func<int> failures = () => Regex.Matches(App.LogText().Substring(before), @"【类别：Alarm】\r\n【内容】：Keyword not supported: \*\*j6 key\*\*").Count;
             try
             {
                 App.RunFor(() => App.Call("Loop"), () => failures() == 3);

@@ -109,9 +109,7 @@ namespace MesWork.Tests
         {
             string file = File("j15");
             List<string> lines = System.IO.File.ReadAllLines("../../../../stubs/DeviceSim/replies/edm.txt").ToList();
-            System.IO.File.WriteAllLines(file, lines);
-            DeviceSim.ReplyServer device = new DeviceSim.ReplyServer(port, file);
-            device.Start();
+            DeviceSim.ReplyServer device = App.Device(file, port, lines.ToArray());
             B_Cnc_Edm edm = new B_Cnc_Edm();
             int mark = App.Mes.Mark();
             edm.Start("127.0.0.1", port, 50, 600000, "J15", "OP_J15", App.Joints("J15_", 6), "J15_OPEN", "J15_CLOSE", "J15_WB", "J15_SP", "J15_TL", "");

@@ -113,6 +113,15 @@ namespace MesWork.Tests
             }
         }
 
+        /// <summary>The log file named in App.config, as it is now.</summary>
+        public static string LogText()
+        {
+            using (StreamReader reader = new StreamReader(new FileStream("Log/MesWork.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
         /// <summary>A device stand-in on a free port with the given "request TAB reply" lines.</summary>
         public static DeviceSim.ReplyServer Device(string file, int port, params string[] lines)
         {

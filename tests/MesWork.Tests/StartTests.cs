@@ -79,10 +79,7 @@ namespace MesWork.Tests
         {
             string text = "J20 " + Guid.NewGuid();
             MesWorkForm.WriteLog(text);
-            using (StreamReader reader = new StreamReader(new FileStream("Log/MesWork.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-            {
-                Assert.Contains(text, reader.ReadToEnd());
-            }
+            Assert.Contains(text, App.LogText());
         }
     }
 }
