@@ -113,9 +113,13 @@ namespace MesWork.Tests
             }
         }
 
-        /// <summary>The log file named in App.config, as it is now.</summary>
+        /// <summary>The log file named in App.config, as it is now ("" before anything is logged).</summary>
         public static string LogText()
         {
+            if (!File.Exists("Log/MesWork.log"))
+            {
+                return "";
+            }
             using (StreamReader reader = new StreamReader(new FileStream("Log/MesWork.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
                 return reader.ReadToEnd();

@@ -16,16 +16,40 @@ namespace MesWork.Tests
 
         public MesLinkTests()
         {
-            StartBroker();
+            try
+            {
+                StartBroker();
+            }
+            catch (Exception)
+            {
+                // xunit runs no Dispose when the constructor throws.
+                Stop(sub);
+                Stop(broker);
+                throw;
+            }
             MesWorkForm.ConnectType = 2;
         }
 
         public void Dispose()
         {
             MesWorkForm.ConnectType = 1;
-            Run(() => (Task)App.Call("DisConnectService"));
-            sub?.Kill();
-            broker.Kill();
+            try
+            {
+                Run(() => (Task)App.Call("DisConnectService"));
+            }
+            finally
+            {
+                Stop(sub);
+                Stop(broker);
+            }
+        }
+
+        private static void Stop(Process process)
+        {
+            if (process != null && !process.HasExited)
+            {
+                process.Kill();
+            }
         }
 
         /// <summary>Waits for one of the program's async methods away from the test's synchronization context.</summary>
@@ -36,7 +60,7 @@ namespace MesWork.Tests
         private void StartBroker()
         {
             broker = Process.Start(new ProcessStartInfo("mosquitto", "-p " + port) { UseShellExecute = false, RedirectStandardError = true });
-            sub?.Kill();
+            Stop(sub);
             lock (seen) seen.Clear();
             App.Until(() =>
             {
