@@ -1,6 +1,7 @@
 using DatabaseClient;
 using Newtonsoft.Json;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -46,36 +47,61 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J6_Loop_RunsTheQueueInOrder_AndLogsEachFailureWithoutQuotes()
+        public void J6_Loop_RunsTheQueueInOrderOnSqlServer_AndTheCheckReportsOnline()
         {
+            List<string> calls = new List<string>();
+            int port = App.FreePort();
+            SqlServerSim.TdsServer server = new SqlServerSim.TdsServer(port, line => { lock (calls) calls.Add(line); });
+            server.Start();
+            string saved = MesWorkForm.ConnectionString;
+            MesWorkForm.ConnectionString = saved.Replace("Data Source=127.0.0.1", "Data Source=127.0.0.1," + port);
             App.TakeQueue();
             B_DB_Opera.Event_WorkStart("OP_J6", 2, "P1", "J6_1");
             B_DB_Opera.Event_Signal_Log("OP_J6", 3, "v", "J6_2");
             B_DB_Opera.MES_StatusChange("OP_J6", 5, "2026-12-14 08:00:00");
-            Assert.Equal(new[] { "Event_WorkStart @OpName @TagTypeCodeID @PartType @ChangeTime @TagID", "Event_Signal_Log @OpName @TagTypeCodeID @Value @ChangeTime @TagID", "设备管理_状态变化新增 @opName @StatusCode @TriggerTime" },
-                MesWorkForm.taskSql.Select(p => p.procedureName + " " + string.Join(" ", p.sqlParameter.Select(s => s.ParameterName))));
+            Func<string[]> procedures = () => { lock (calls) return calls.Where(c => !c.StartsWith("select")).Select(c => Regex.Replace(c, "@ChangeTime=[-0-9]+ [:.0-9]+ ", "@ChangeTime=T ")).ToArray(); };
+            try
+            {
+                App.RunFor(() => App.Call("Loop"), () => procedures().Length == 3);
+                MesWorkForm.OnLine_SQL = false;
+                App.Call("CommunicationCheckOnLine");
+                App.Until(() => MesWorkForm.OnLine_SQL);
+            }
+            finally
+            {
+                MesWorkForm.ConnectionString = saved;
+                server.Stop();
+            }
+            Assert.Equal(new[] {
+                "Event_WorkStart @OpName=OP_J6 @TagTypeCodeID=2 @PartType=P1 @ChangeTime=T @TagID=J6_1",
+                "Event_Signal_Log @OpName=OP_J6 @TagTypeCodeID=3 @Value=v @ChangeTime=T @TagID=J6_2",
+                "设备管理_状态变化新增 @opName=OP_J6 @StatusCode=5 @TriggerTime=2026-12-14 08:00:00" }, procedures());
+            Assert.Contains("select getdate()", calls);
+            Assert.Empty(MesWorkForm.taskSql);
+        }
 
+        [Fact]
+        public void J6_Loop_LogsEachFailureWithoutQuotes_AndTheCheckReportsOffline()
+        {
+            App.TakeQueue();
+            B_DB_Opera.ClearLog();
+            B_DB_Opera.Exec_DispatchSql();
             string saved = MesWorkForm.ConnectionString;
-            MesWorkForm.ConnectionString = "Data Source=127.0.0.1;J6 Key='x'";
+            MesWorkForm.ConnectionString = "Data Source=127.0.0.1," + App.FreePort() + ";J6 Key='x'";
             int before = App.LogText().Length;
             Func<int> failures = () => Regex.Matches(App.LogText().Substring(before), @"【类别：Alarm】\r\n【内容】：Keyword not supported: \*\*j6 key\*\*").Count;
             try
             {
-                App.RunFor(() => App.Call("Loop"), () => failures() == 3);
+                App.RunFor(() => App.Call("Loop"), () => failures() == 2);
+                MesWorkForm.OnLine_SQL = true;
+                App.Call("CommunicationCheckOnLine");
+                App.Until(() => !MesWorkForm.OnLine_SQL);
             }
             finally
             {
                 MesWorkForm.ConnectionString = saved;
             }
             Assert.Empty(MesWorkForm.taskSql);
-        }
-
-        [Fact]
-        public void J6_SqlServerCheck_ReportsOfflineWithoutSqlServer()
-        {
-            MesWorkForm.OnLine_SQL = true;
-            App.Call("CommunicationCheckOnLine");
-            App.Until(() => !MesWorkForm.OnLine_SQL);
         }
     }
 }
