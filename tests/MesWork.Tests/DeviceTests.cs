@@ -115,6 +115,7 @@ namespace MesWork.Tests
             edm.Start("127.0.0.1", port, 50, 600000, "J15", "OP_J15", App.Joints("J15_", 6), "J15_OPEN", "J15_CLOSE", "J15_WB", "J15_SP", "J15_TL", "");
             App.Until(() => Values(mark, "J15_1") == "J15:12.345 J15:-23.456 J15:34.567 J15:4.5678 J15:0");
             App.Mes.Wait(mark, Tag("OP_J15", "J15_WB", "1"));
+            App.Mes.Wait(mark, Tag("OP_J15", "J15_CLOSE", "1"));
             Assert.Equal(1, edm.edmCtrlStatus);
             Assert.Equal(1, edm.IsSpark);
             string info = App.Mes.Wait(mark, "DT_C_B_STATUS?", "\"Id\":\"J15\"");
@@ -124,9 +125,9 @@ namespace MesWork.Tests
             lines[lines.FindIndex(l => l.StartsWith("EdmStatFrontDoor"))] = "EdmStatFrontDoor\t2";
             lines[lines.FindIndex(l => l.StartsWith("EdmGetErrMsg"))] = "EdmGetErrMsg 0\tDoor alarm";
             System.IO.File.WriteAllLines(file, lines);
-            App.Mes.Wait(mark, Tag("OP_J15", "J15_CLOSE", "1"));
+            App.Mes.Wait(mark, Tag("OP_J15", "J15_OPEN", "1"));
             App.Mes.Wait(mark, "DT_C_B_STATUS?", "\"Id\":\"J15\"", "\"Alarm\":[{\"AlarmCode\":\"0\",\"Alarm\":\"Door alarm\"");
-            Assert.Empty(App.Mes.Since(mark, "J15_OPEN"));
+            Assert.Single(App.Mes.Since(mark, "J15_CLOSE"));
             edm.DisConn();
             device.Stop();
         }

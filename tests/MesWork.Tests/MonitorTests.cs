@@ -38,6 +38,10 @@ namespace MesWork.Tests
                 Assert.Equal("12", App.Field<TextBox>(monitor, "txt_Set_J12").Text);
                 Click(monitor, "btn_Submit_Click");
                 Assert.Equal(robot.j, robot.jDemo);
+                App.Field<TextBox>(monitor, "txt_Set_J3").Text = "";
+                Click(monitor, "btn_Submit_Click");
+                Assert.Equal(robot.j, robot.jDemo);
+                Assert.NotEqual("", App.Field<Label>(monitor, "label19_apply").Text);
 
                 App.Field<ComboBox>(monitor, "comboBox1_Axis_J2").Text = "x";
                 App.Field<ComboBox>(monitor, "comboBox1_Flip_J2").Text = "-1";

@@ -134,11 +134,20 @@ namespace MesWork.Tests
             {
                 axis.Read_N_Axis(out ok);
                 Assert.False(ok);
+                PlcLinkForm.WritePLC("71050002", "");
+                Thread.Sleep(400);
             }
             finally
             {
                 PlcLinkForm.WritePLC("71050002", "35");
             }
+            int later = App.Mes.Mark();
+            App.Mes.Wait(later, "DT_C_B_STATUS?", "\"Id\":\"J12\"", "{\"AxisName\":\"J3\",\"AxisValue\":\"35\"}");
+
+            B_Read_N_Axis threeOfFour = new B_Read_N_Axis();
+            threeOfFour.Start(50, 600000, "AXIS_1", App.Joints("J12T_", 3), "J12T", "J12T");
+            threeOfFour.Read_N_Axis(out ok);
+            Assert.False(ok);
         }
 
         [Fact]
@@ -150,6 +159,9 @@ namespace MesWork.Tests
             Assert.Contains("\"JointName\":\"J13_1\",\"ModelCode\":null,\"JointType\":null,\"Axis\":\"z\",\"Flip\":\"1\",\"Value\":\"45.12\"", msg);
             Assert.Contains("\"Value\":\"10.005\"", msg);
             Assert.Contains("\"Value\":\"-2.75\"", msg);
+
+            new B_Read_N_AxisCard().Start(50, 600000, "AXIS_CARD_1", App.Joints("J13T_", 2));
+            App.Mes.Wait(mark, "DT_B_C_ROBOT?", "\"JointName\":\"J13T_2\"", "\"Value\":\"10.005\"");
         }
 
         [Fact]

@@ -244,22 +244,33 @@ namespace GARRENIX
 
         private void btn_Submit_Click(object sender, EventArgs e)
         {
-            double[] jDemo = new double[12]
+            this.label19_apply.Text = "";
+            double[] jDemo;
+            try
             {
-                Convert.ToDouble(this.txt_Set_J1.Text),
-                Convert.ToDouble(this.txt_Set_J2.Text),
-                Convert.ToDouble(this.txt_Set_J3.Text),
-                Convert.ToDouble(this.txt_Set_J4.Text),
-                Convert.ToDouble(this.txt_Set_J5.Text),
-                Convert.ToDouble(this.txt_Set_J6.Text),
-                Convert.ToDouble(this.txt_Set_J7.Text),
-                Convert.ToDouble(this.txt_Set_J8.Text),
-                Convert.ToDouble(this.txt_Set_J9.Text),
-                Convert.ToDouble(this.txt_Set_J10.Text),
-                Convert.ToDouble(this.txt_Set_J11.Text),
-                Convert.ToDouble(this.txt_Set_J12.Text),
+                jDemo = new double[12]
+                {
+                    Convert.ToDouble(this.txt_Set_J1.Text),
+                    Convert.ToDouble(this.txt_Set_J2.Text),
+                    Convert.ToDouble(this.txt_Set_J3.Text),
+                    Convert.ToDouble(this.txt_Set_J4.Text),
+                    Convert.ToDouble(this.txt_Set_J5.Text),
+                    Convert.ToDouble(this.txt_Set_J6.Text),
+                    Convert.ToDouble(this.txt_Set_J7.Text),
+                    Convert.ToDouble(this.txt_Set_J8.Text),
+                    Convert.ToDouble(this.txt_Set_J9.Text),
+                    Convert.ToDouble(this.txt_Set_J10.Text),
+                    Convert.ToDouble(this.txt_Set_J11.Text),
+                    Convert.ToDouble(this.txt_Set_J12.Text),
 
-            };
+                };
+            }
+            catch (Exception ex)
+            {
+                // A box that is empty or not a number leaves the test values unchanged.
+                this.label19_apply.Text = ex.Message;
+                return;
+            }
 
             GetRobot(Curr_RobotKey, out string type, out string rbtCode, out object rbtObj);
             // The type is matched without upper-casing, unlike selection, so the key prefix must
@@ -292,6 +303,7 @@ namespace GARRENIX
             if (this.Curr_RobotId == "")
             {
                 System.Windows.Forms.MessageBox.Show("请选择机器人");
+                return;
             }
             this.label19_apply.Text = "";
             try
@@ -333,6 +345,7 @@ namespace GARRENIX
             if (this.Curr_RobotId == "")
             {
                 System.Windows.Forms.MessageBox.Show("请选择机器人");
+                return;
             }
             // The new config holds only the MachineTool list, taken from the in-memory
             // configuration in its existing order, and replaces config.json in the working

@@ -36,8 +36,7 @@ namespace MesWork
             this.connectStr = connectStr;
             this.tagID = tagID;
             this.opName = opName;
-            // This foreground thread loops forever and is never flagged as background, so it keeps
-            // the process alive after the form closes.
+            // The loop runs on a background thread, so it does not keep the process alive.
             System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(delegate
             {
                 while (true)
@@ -59,6 +58,7 @@ namespace MesWork
                     System.Threading.Thread.Sleep(interval);
                 }
             }));
+            thread.IsBackground = true;
             thread.Start();
         }
 

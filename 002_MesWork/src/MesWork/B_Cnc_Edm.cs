@@ -120,10 +120,10 @@ namespace MesWork
                             doorAtStatus = edm.EdmStatFrontDoor();
                             if (doorAtStatus_Old != doorAtStatus)
                             {
-                                // The switch keys off the state being left, not the one entered.
-                                // Leaving 1 fires the door-close tag and leaving 2 fires the
-                                // door-open tag. Leaving 0, or any other value, fires nothing.
-                                switch (doorAtStatus_Old)
+                                // The switch keys off the state entered. Entering 1 fires the
+                                // door-close tag and entering 2 fires the door-open tag. Entering
+                                // 0, or any other value, fires nothing.
+                                switch (doorAtStatus)
                                 {
                                     case 0:
                                         break;

@@ -74,7 +74,8 @@ namespace MesWork
                     Thread.Sleep(interval);
                 }
             }
-            ));
+            ))
+            { IsBackground = true };
             thread.Start();
             //开下另外一个线程,定时强制发送一次
             Thread thread_Update = new Thread(new ThreadStart(delegate
@@ -108,7 +109,8 @@ namespace MesWork
                     Thread.Sleep(intervalUpdate);
                 }
             }
-         ));
+         ))
+            { IsBackground = true };
             thread_Update.Start();
 
             // Third loop, background and unthrottled by change: every 300 ms it sends a
@@ -117,49 +119,54 @@ namespace MesWork
             {
                 while (true)
                 {
-                    DeviceInfo deviceValue = new DeviceInfo();
-                    deviceValue.order = "";
-                    deviceValue.Name = Name;
-                    deviceValue.Id = Id;
-                    deviceValue.Axis = new List<AxisInfo>();
-                    deviceValue.OtherParameter = new List<ParameterInfo>();
-
-                    double[] arrayVal = Read_N_Axis(out bool success);
-                    if (!success)
+                    try
                     {
-                        Thread.Sleep(300);
-                        continue;
+                        DeviceInfo deviceValue = new DeviceInfo();
+                        deviceValue.order = "";
+                        deviceValue.Name = Name;
+                        deviceValue.Id = Id;
+                        deviceValue.Axis = new List<AxisInfo>();
+                        deviceValue.OtherParameter = new List<ParameterInfo>();
+
+                        double[] arrayVal = Read_N_Axis(out bool success);
+                        if (!success)
+                        {
+                            Thread.Sleep(300);
+                            continue;
+                        }
+
+
+                        // This reads indices 0 to 3 whatever the joint count is, so with fewer than
+                        // four axes each pass throws into the catch below and nothing is sent.
+                        deviceValue.Axis.Add(new AxisInfo
+                        {
+                            AxisName = "J1",
+                            AxisValue = Math.Round(arrayVal[0], 2).ToString(),
+                        });
+                        deviceValue.Axis.Add(new AxisInfo
+                        {
+                            AxisName = "J2",
+                            AxisValue = Math.Round(arrayVal[1], 2).ToString(),
+                        });
+                        deviceValue.Axis.Add(new AxisInfo
+                        {
+                            AxisName = "J3",
+                            AxisValue = Math.Round(arrayVal[2], 2).ToString(),
+                        });
+                        deviceValue.Axis.Add(new AxisInfo
+                        {
+                            AxisName = "J4",
+                            AxisValue = Math.Round(arrayVal[3], 2).ToString(),
+                        });
+
+
+                        string sendStr2 = MesWorkForm.Make_DeviceInfo(new List<DeviceInfo>() { deviceValue });
+
+                        MesWorkForm.SendMsg(sendStr2);
                     }
-
-
-                    // This reads indices 0 to 3 whatever the joint count is, so fewer than four
-                    // axes throws. This thread has no try/catch, so that exception ends the
-                    // thread.
-                    deviceValue.Axis.Add(new AxisInfo
+                    catch (Exception)
                     {
-                        AxisName = "J1",
-                        AxisValue = Math.Round(arrayVal[0], 2).ToString(),
-                    });
-                    deviceValue.Axis.Add(new AxisInfo
-                    {
-                        AxisName = "J2",
-                        AxisValue = Math.Round(arrayVal[1], 2).ToString(),
-                    });
-                    deviceValue.Axis.Add(new AxisInfo
-                    {
-                        AxisName = "J3",
-                        AxisValue = Math.Round(arrayVal[2], 2).ToString(),
-                    });
-                    deviceValue.Axis.Add(new AxisInfo
-                    {
-                        AxisName = "J4",
-                        AxisValue = Math.Round(arrayVal[3], 2).ToString(),
-                    });
-
-
-                    string sendStr2 = MesWorkForm.Make_DeviceInfo(new List<DeviceInfo>() { deviceValue });
-
-                    MesWorkForm.SendMsg(sendStr2);
+                    }
                     Thread.Sleep(300);
                 }
             }
@@ -175,10 +182,10 @@ namespace MesWork
 
             //读取全部
             ConcurrentDictionary<string, object> cd_OpNameGroupData = PlcLinkForm.ReadPLC_GroupData(opName);
-            // If the tag group does not have exactly one tag per axis, an all-zero array is
-            // returned, yet success stays true, so zeros get published.
+            // If the tag group does not have exactly one tag per axis, the read counts as failed.
             if (axisNum != cd_OpNameGroupData.Count)
             {
+                success = false;
                 return res;
             }
             List<bool> a1 = new List<bool>();

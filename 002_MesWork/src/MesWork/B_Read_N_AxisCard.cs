@@ -27,8 +27,7 @@ namespace MesWork
         public void Start(int interval, int intervalUpdate,
             string opName, List<JointConfig> Joints)
         {
-            // axisNum is taken from the joint list, yet Read_N_Axis always writes indices 0 to 2,
-            // so fewer than three joints throws and the cycle is skipped silently.
+            // axisNum is taken from the joint list; Read_N_Axis returns one value per joint.
             axisNum = Joints.Count;
             this.interval = interval;
             this.intervalUpdate = intervalUpdate;
@@ -67,7 +66,8 @@ namespace MesWork
                     Thread.Sleep(interval);
                 }
             }
-            ));
+            ))
+            { IsBackground = true };
             thread.Start();
             //开下另外一个线程,定时强制发送一次
             Thread thread_Update = new Thread(new ThreadStart(delegate
@@ -94,7 +94,8 @@ namespace MesWork
                     Thread.Sleep(intervalUpdate);
                 }
             }
-         ));
+         ))
+            { IsBackground = true };
             thread_Update.Start();
         }
         /// <summary>
@@ -104,7 +105,7 @@ namespace MesWork
         /// </summary>
         public double[] Read_N_Axis()
         {
-            double[] res = new double[axisNum];
+            double[] res = new double[Math.Max(axisNum, 3)];
             double J1_Minute = 0;//1轴整数部分
             double J1_Millisecond = 0;//1轴千分部分
             double J2_Minute = 0;//2轴整数部分
@@ -146,6 +147,7 @@ namespace MesWork
             res[0] = J1_Minute + J1_Millisecond * 0.001;
             res[1] = J2_Minute + J2_Millisecond * 0.001;
             res[2] = J3_Minute + J3_Millisecond * 0.001;
+            Array.Resize(ref res, axisNum);
             return res;
         }
 

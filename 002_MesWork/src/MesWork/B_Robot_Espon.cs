@@ -158,10 +158,14 @@ namespace MesWork
                         catch (Exception)
                         {
                             OnLine = false;
-                            // Waits 2 s before reconnecting. A failed reconnect lands in the outer
-                            // catch and is retried after the interval.
+                            // Waits 2 s before reconnecting, unless DisConn was called meanwhile. A
+                            // failed reconnect lands in the outer catch and is retried after the
+                            // interval.
                             Thread.Sleep(2000);
-                            ReConnRobot();
+                            if (isRun)
+                            {
+                                ReConnRobot();
+                            }
                             continue;
                         }
                     }

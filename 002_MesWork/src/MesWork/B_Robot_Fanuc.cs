@@ -63,7 +63,7 @@ namespace MesWork
                             ReConnRobot();
                         }
                         var read = fanuc.ReadString(cmd);
-                        OnLine = read.IsSuccess;
+                        OnLine = read.IsSuccess || MesWorkForm.IsDemoMesServer == 1;
                         if (OnLine)
                         {
                             j = ReadResult_To_Array(read.Content);
@@ -71,9 +71,13 @@ namespace MesWork
                         else
                         {
                             // After a failed read it waits 10 s before reconnecting, so an offline
-                            // robot is retried at most every 10 s plus interval.
+                            // robot is retried at most every 10 s plus interval. After FanucClose it
+                            // does not reconnect.
                             Thread.Sleep(10000);
-                            ReConnRobot();
+                            if (isRun)
+                            {
+                                ReConnRobot();
+                            }
 
                             continue;
                         }
@@ -144,7 +148,7 @@ namespace MesWork
         }
         /// <summary>
         /// Clears isRun and waits briefly so the loops can see it; a loop still in its 10 s
-        /// reconnect wait may outlive this.
+        /// reconnect wait may outlive this, and then ends without reconnecting.
         /// </summary>
         public void FanucClose()
         {

@@ -75,21 +75,32 @@ namespace MesWork
 
 
                       // Only the axis read decides OnLine; the later reads do not affect it.
-                      OnLine = Read_AXIS_ACT(out AXIS_ACT);
+                      // Each read fills a local first, so the resend thread never sees a field
+                      // that is half filled.
+                      OnLine = Read_AXIS_ACT(out double[] axis_act);
+                      AXIS_ACT = axis_act;
                       if (OnLine == false)
                       {
                           // Waits 10 s before each reconnect so an unreachable robot is not
-                          // hammered.
+                          // hammered; after DisConn it does not reconnect.
                           Thread.Sleep(10000);
-                          ReConnRobot();
+                          if (isRun)
+                          {
+                              ReConnRobot();
+                          }
                           continue;
                       }
 
-                      Read_POS_ACT(out POS_ACT);
-                      Read_CURR_ACT(out CURR_ACT);
-                      Read_VEL_ACT(out VEL_ACT);
-                      Read_OV_PRO(out OV_PRO);
-                      Read_MODE_OP(out MODE_OP);
+                      Read_POS_ACT(out double[] pos_act);
+                      POS_ACT = pos_act;
+                      Read_CURR_ACT(out double[] curr_act);
+                      CURR_ACT = curr_act;
+                      Read_VEL_ACT(out string vel_act);
+                      VEL_ACT = vel_act;
+                      Read_OV_PRO(out string ov_pro);
+                      OV_PRO = ov_pro;
+                      Read_MODE_OP(out string mode_op);
+                      MODE_OP = mode_op;
 
 
                       //更新联机状态到数据联 数据
@@ -167,8 +178,8 @@ namespace MesWork
         }
         /// <summary>
         /// Stops both loops and closes the connection; the 199 ms pause gives the loops a chance to
-        /// see isRun before the client is closed, though a loop in a longer sleep will still wake
-        /// later.
+        /// see isRun before the client is closed. A loop in a longer sleep wakes later and ends
+        /// without reconnecting.
         /// </summary>
         public void DisConn()
         {

@@ -156,6 +156,8 @@ namespace MesWork
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(Temp.mesWorkForm = new MesWorkForm());
             }
+            // Keeps the mutex from being collected, and so released, while the program runs.
+            GC.KeepAlive(iMutex);
             #endregion
         }
         void DemoRead(string doWhat, string opOrIp)
@@ -912,54 +914,63 @@ namespace MesWork
                 // The first value read after startup creates no count or measurement records.
                 if (isFirstValue != "1")
                 {
-                    //工艺是EDM
-                    if (typeCodeID == 201
-                        || typeCodeID == 202)
+                    // A failed PLC read or DB call here is logged, and the change is still
+                    // forwarded and logged below.
+                    try
                     {
-                        // All three hole counts are read fresh from the PLC, whichever of 201 or
-                        // 202 changed.
-                        int BeforeHoleNumber = Convert.ToInt32(ReadPLC(201, opName).ToString());
-                        int AfterHoleNumber = Convert.ToInt32(ReadPLC(202, opName).ToString());
-                        int CurrentHoleNumber = Convert.ToInt32(ReadPLC(203, opName).ToString());
+                        //工艺是EDM
+                        if (typeCodeID == 201
+                            || typeCodeID == 202)
+                        {
+                            // All three hole counts are read fresh from the PLC, whichever of 201 or
+                            // 202 changed.
+                            int BeforeHoleNumber = Convert.ToInt32(ReadPLC(201, opName).ToString());
+                            int AfterHoleNumber = Convert.ToInt32(ReadPLC(202, opName).ToString());
+                            int CurrentHoleNumber = Convert.ToInt32(ReadPLC(203, opName).ToString());
 
-                        int tagTypeCodeID = 0;
-                        // Codes 201 and 202 are stored as 1 and 2.
-                        switch (typeCodeID)
-                        {
-                            case 201: tagTypeCodeID = 1; break;
-                            case 202: tagTypeCodeID = 2; break;
-                        }
-                        MesServerStore.B_DB_Opera.Event_ProduceCount_Changed(opName, BeforeHoleNumber, AfterHoleNumber, CurrentHoleNumber, tagTypeCodeID, tagID);
-                        //内径
-                        if (opName.Contains("1020"))
-                        {
-                            // Contains matches a substring, so any station name containing "1020"
-                            // takes this branch.
-                            string ItemCode = ReadPLC(10500, opName).ToString();
-                            string AddressY = ReadPLC(10501, opName).ToString();
-                            string Margin = ReadPLC(10502, opName).ToString();
-                            MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode, AddressY, Margin, tagTypeCodeID, "mm", "内径检测值", 1, 1, tagID);
-                        }
-                        //游隙
-                        if (opName.Contains("1070"))
-                        {
-                            //道1
-                            string ItemCode1 = ReadPLC(10510, opName).ToString();
-                            string AddressY1 = ReadPLC(10511, opName).ToString();
-                            string Margin1 = ReadPLC(10512, opName).ToString();
-                            //道2
-                            string ItemCode2 = ReadPLC(10520, opName).ToString();
-                            string AddressY2 = ReadPLC(10521, opName).ToString();
-                            string Margin2 = ReadPLC(10522, opName).ToString();
-                            //装配高
-                            string ItemCode3 = ReadPLC(10530, opName).ToString();
-                            string AddressY3 = ReadPLC(10531, opName).ToString();
-                            string Margin3 = ReadPLC(10532, opName).ToString();
+                            int tagTypeCodeID = 0;
+                            // Codes 201 and 202 are stored as 1 and 2.
+                            switch (typeCodeID)
+                            {
+                                case 201: tagTypeCodeID = 1; break;
+                                case 202: tagTypeCodeID = 2; break;
+                            }
+                            MesServerStore.B_DB_Opera.Event_ProduceCount_Changed(opName, BeforeHoleNumber, AfterHoleNumber, CurrentHoleNumber, tagTypeCodeID, tagID);
+                            //内径
+                            if (opName.Contains("1020"))
+                            {
+                                // Contains matches a substring, so any station name containing "1020"
+                                // takes this branch.
+                                string ItemCode = ReadPLC(10500, opName).ToString();
+                                string AddressY = ReadPLC(10501, opName).ToString();
+                                string Margin = ReadPLC(10502, opName).ToString();
+                                MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode, AddressY, Margin, tagTypeCodeID, "mm", "内径检测值", 1, 1, tagID);
+                            }
+                            //游隙
+                            if (opName.Contains("1070"))
+                            {
+                                //道1
+                                string ItemCode1 = ReadPLC(10510, opName).ToString();
+                                string AddressY1 = ReadPLC(10511, opName).ToString();
+                                string Margin1 = ReadPLC(10512, opName).ToString();
+                                //道2
+                                string ItemCode2 = ReadPLC(10520, opName).ToString();
+                                string AddressY2 = ReadPLC(10521, opName).ToString();
+                                string Margin2 = ReadPLC(10522, opName).ToString();
+                                //装配高
+                                string ItemCode3 = ReadPLC(10530, opName).ToString();
+                                string AddressY3 = ReadPLC(10531, opName).ToString();
+                                string Margin3 = ReadPLC(10532, opName).ToString();
 
-                            MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode1, AddressY1, Margin1, tagTypeCodeID, "道", "游隙测量", 1, 1, tagID);
-                            MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode2, AddressY2, Margin2, tagTypeCodeID, "mm", "装配高", 1, 2, tagID);
-                            MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode3, AddressY3, Margin3, tagTypeCodeID, "个", "灵活性", 1, 3, tagID);
+                                MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode1, AddressY1, Margin1, tagTypeCodeID, "道", "游隙测量", 1, 1, tagID);
+                                MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode2, AddressY2, Margin2, tagTypeCodeID, "mm", "装配高", 1, 2, tagID);
+                                MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode3, AddressY3, Margin3, tagTypeCodeID, "个", "灵活性", 1, 3, tagID);
+                            }
                         }
+                    }
+                    catch (Exception ex)
+                    {
+                        WriteLog(ex.Message);
                     }
                 }
                 // Every change, including the first value, is forwarded to the server.
