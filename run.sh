@@ -5,7 +5,7 @@
 # unless a display is set.
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_MesWork/MesWork.csproj -nologo -v q
+dotnet build MesWork/MesWork.csproj -nologo -v q
 dotnet build stubs/DeviceSim/DeviceSim.csproj -nologo -v q
 dotnet build stubs/SqlServerSim/SqlServerSim.csproj -nologo -v q
 mosquitto -d -p 1883 2> /dev/null || true
@@ -15,5 +15,5 @@ sqlserver=$!
 cd stubs/DeviceSim
 mono bin/Debug/DeviceSim.exe 18001=replies/fanuc.txt 17000=replies/kuka.txt 15515=replies/abb.txt 12000=replies/epson.txt 18100=replies/edm.txt &
 trap "kill $! $sqlserver" EXIT
-cd ../../002_MesWork/bin/Debug
+cd ../../MesWork/bin/Debug
 if [ -n "$DISPLAY" ]; then mono MesWork.exe; else xvfb-run -a -s "-screen 0 1920x1080x24" mono MesWork.exe; fi
