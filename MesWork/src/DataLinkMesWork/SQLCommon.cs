@@ -12,7 +12,7 @@ namespace DataLinkMesWork
         /// </summary>
         public static bool ExecuteStoredProcedure(string procedureName, string ConnectStr, ref SqlParameter[] sqlParameters, out string err)
         {
-            bool flag = false;
+            bool isSuccess = false;
             err = "";
             try
             {
@@ -25,7 +25,7 @@ namespace DataLinkMesWork
                     {
                         conn.Open();
                         comm.ExecuteNonQuery();
-                        flag = true;
+                        isSuccess = true;
                     }
                     finally
                     {
@@ -38,7 +38,7 @@ namespace DataLinkMesWork
             {
                 err = ex.Message;
             }
-            return flag;
+            return isSuccess;
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace DataLinkMesWork
         /// </summary>
         public static bool ExecuteDataTable(string sql, string ConnectStr, out DataTable dt, out string err)
         {
-            bool flag = false;
+            bool isSuccess = false;
             err = "";
             dt = null;
             try
@@ -60,14 +60,14 @@ namespace DataLinkMesWork
                     {
                         dt = ds.Tables[0];
                     }
-                    flag = true;
+                    isSuccess = true;
                 }
             }
             catch (Exception ex)
             {
                 err = ex.Message;
             }
-            return flag;
+            return isSuccess;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace DatabaseClient
         /// </summary>
         public static bool ExecQuerySQL(string sql, string ConnectStr, out string err)
         {
-            bool flag = false;
+            bool isSuccess = false;
             err = "";
             using (MySqlConnection conn = new MySqlConnection(ConnectStr))
             {
@@ -24,7 +24,7 @@ namespace DatabaseClient
                     conn.Open();
                     MySqlCommand comm = new MySqlCommand(sql, conn);
                     comm.ExecuteNonQuery();
-                    flag = true;
+                    isSuccess = true;
                 }
                 catch (Exception ex)
                 {
@@ -38,16 +38,16 @@ namespace DatabaseClient
                     }
                 }
             }
-            return flag;
+            return isSuccess;
         }
 
         /// <summary>
         /// Returns true even when the query yields no table, leaving dt null, so callers must check
-        /// dt as well as the flag.
+        /// dt as well as the result.
         /// </summary>
         public static bool ExecQueryDataTable(string sql, string ConnectStr, out System.Data.DataTable dt, out string err)
         {
-            bool flag = false;
+            bool isSuccess = false;
             err = "";
             dt = null;
             using (MySqlConnection conn = new MySqlConnection(ConnectStr))
@@ -65,7 +65,7 @@ namespace DatabaseClient
                         // query are dropped.
                         dt = ds.Tables[0];
                     }
-                    flag = true;
+                    isSuccess = true;
                 }
                 catch (Exception ex)
                 {
@@ -79,7 +79,7 @@ namespace DatabaseClient
                     }
                 }
             }
-            return flag;
+            return isSuccess;
         }
     }
 }

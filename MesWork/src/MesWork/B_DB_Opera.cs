@@ -128,11 +128,11 @@ namespace MesWork
         /// </summary>
         public static void MES_StatusChange(string opName, int StatusCode, string TriggerTime)
         {
-            SqlParameter[] array = new SqlParameter[3];
-            array[0] = new SqlParameter("@opName", opName);
-            array[1] = new SqlParameter("@StatusCode", StatusCode);
-            array[2] = new SqlParameter("@TriggerTime", TriggerTime);
-            MesWorkForm.taskSql.Enqueue(new ParamT() { procedureName = "设备管理_状态变化新增", sqlParameter = array });
+            SqlParameter[] sqlParameter = new SqlParameter[3];
+            sqlParameter[0] = new SqlParameter("@opName", opName);
+            sqlParameter[1] = new SqlParameter("@StatusCode", StatusCode);
+            sqlParameter[2] = new SqlParameter("@TriggerTime", TriggerTime);
+            MesWorkForm.taskSql.Enqueue(new ParamT() { procedureName = "设备管理_状态变化新增", sqlParameter = sqlParameter });
         }
 
         /// <summary>

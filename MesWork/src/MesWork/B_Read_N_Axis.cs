@@ -188,26 +188,25 @@ namespace MesWork
                 success = false;
                 return res;
             }
-            List<bool> a1 = new List<bool>();
+            List<bool> failedValues = new List<bool>();
             foreach (var item in cd_OpNameGroupData)
             {
 
                 TagFormat tf = (TagFormat)(item.Value);
                 int shaftID = Convert.ToInt32(tf.ShaftID);
                 double TagValue = Convert.ToDouble(tf.TagValue);
-                double ss3 = TagValue;
                 // Values of -1, -2, -5 or 100 mark the read as failed. The value is still stored,
                 // but the caller discards the whole array.
-                if (!(ss3 == -1 || ss3 == -2 || ss3 == -5 || ss3 == 100))
+                if (!(TagValue == -1 || TagValue == -2 || TagValue == -5 || TagValue == 100))
                 {
                 }
                 else
-                    a1.Add(false);
+                    failedValues.Add(false);
                 // ShaftID is used directly as the index; it must lie in 0 to axisNum-1, or an
                 // exception is raised.
                 res[shaftID] = TagValue;
             }
-            if (a1.Count() > 0)
+            if (failedValues.Count() > 0)
             {
                 success = false;
                 return res;

@@ -280,14 +280,14 @@ namespace MesWork
             // reply with fewer than seven fields throws, and the receive loop's catch drops it.
             clamp = "-1";
             double[] result = new double[12];
-            string[] z_2 = readResult.Split(',');
-            result[0] = Math.Round(Convert.ToDouble(z_2[0]), 2);
-            result[1] = Math.Round(Convert.ToDouble(z_2[1]), 2);
-            result[2] = Math.Round(Convert.ToDouble(z_2[2]), 2);
-            result[3] = Math.Round(Convert.ToDouble(z_2[3]), 2);
-            result[4] = Math.Round(Convert.ToDouble(z_2[4]), 2);
-            result[5] = Math.Round(Convert.ToDouble(z_2[5]), 2);
-            clamp = z_2[6];
+            string[] fields = readResult.Split(',');
+            result[0] = Math.Round(Convert.ToDouble(fields[0]), 2);
+            result[1] = Math.Round(Convert.ToDouble(fields[1]), 2);
+            result[2] = Math.Round(Convert.ToDouble(fields[2]), 2);
+            result[3] = Math.Round(Convert.ToDouble(fields[3]), 2);
+            result[4] = Math.Round(Convert.ToDouble(fields[4]), 2);
+            result[5] = Math.Round(Convert.ToDouble(fields[5]), 2);
+            clamp = fields[6];
             return result;
         }
 

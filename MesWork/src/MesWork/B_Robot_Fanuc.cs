@@ -192,8 +192,7 @@ namespace MesWork
             }
 
             double[] result = new double[12];
-            var json = readResult;
-            var model = (JObject)JsonConvert.DeserializeObject(json);
+            var model = (JObject)JsonConvert.DeserializeObject(readResult);
             // The reply must be a JSON object with a "Joint" array of at least 9 entries;
             // otherwise this throws, and the caller drops the cycle.
             JToken jTokens_Star = model["Joint"];
@@ -206,26 +205,26 @@ namespace MesWork
             result[6] = Convert.ToDouble(jTokens_Star[6]);
             result[7] = Convert.ToDouble(jTokens_Star[7]);
             result[8] = Convert.ToDouble(jTokens_Star[8]);
-            result[9] = Convert.ToDouble(0);
-            result[10] = Convert.ToDouble(0);
-            result[11] = Convert.ToDouble(0);
+            result[9] = 0;
+            result[10] = 0;
+            result[11] = 0;
 
             // Joint 3 is published as J3 plus J2, rounded to 2 decimals, e.g. J2 10.5 and J3
             // -20.25 give -9.75. Indices 6 to 8 are divided by 1000 and not rounded.
             result = new double[]{
-                Math.Round(Convert.ToDouble(result[0]), 2),
-                Math.Round(Convert.ToDouble(result[1]), 2),
-                Math.Round(Convert.ToDouble(result[2])+Convert.ToDouble(result[1]), 2),//需要加2轴
-                Math.Round(Convert.ToDouble(result[3]), 2),
-                Math.Round(Convert.ToDouble(result[4]), 2),
-                Math.Round(Convert.ToDouble(result[5]), 2),
+                Math.Round(result[0], 2),
+                Math.Round(result[1], 2),
+                Math.Round(result[2]+result[1], 2),//需要加2轴
+                Math.Round(result[3], 2),
+                Math.Round(result[4], 2),
+                Math.Round(result[5], 2),
                 //----可以直接读取的轴----
-                Convert.ToDouble(result[6])/1000.0f,
-                Convert.ToDouble(result[7])/1000.0f,
-                 Convert.ToDouble(result[8])/1000.0f,
-                Convert.ToDouble(result[9]),
-                Convert.ToDouble(result[10]),
-                Convert.ToDouble(result[11])
+                result[6]/1000.0f,
+                result[7]/1000.0f,
+                 result[8]/1000.0f,
+                result[9],
+                result[10],
+                result[11]
                 };
             return result;
         }

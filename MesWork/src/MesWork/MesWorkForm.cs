@@ -31,7 +31,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using MesServerStore = MesWork;
 
 namespace MesWork
 {
@@ -202,10 +201,8 @@ namespace MesWork
                         byte[] bytesIp = ReadByteData_Ip(opOrIp, db, length);
                         break;
                     case "WriteBytes":
-                        // Leading zeros do not make a C# literal octal, so this is a 1024-byte
-                        // buffer.
-                        bool boolOp = WritePLC_Bytes_Op(opOrIp, db, new byte[000001024]);
-                        bool boolIp = WritePLC_Bytes_Ip(opOrIp, db, new byte[000001024]);
+                        bool boolOp = WritePLC_Bytes_Op(opOrIp, db, new byte[1024]);
+                        bool boolIp = WritePLC_Bytes_Ip(opOrIp, db, new byte[1024]);
                         break;
                 }
                 foreach (KeyValuePair<string, object> item in dic)
@@ -935,7 +932,7 @@ namespace MesWork
                                 case 201: tagTypeCodeID = 1; break;
                                 case 202: tagTypeCodeID = 2; break;
                             }
-                            MesServerStore.B_DB_Opera.Event_ProduceCount_Changed(opName, BeforeHoleNumber, AfterHoleNumber, CurrentHoleNumber, tagTypeCodeID, tagID);
+                            B_DB_Opera.Event_ProduceCount_Changed(opName, BeforeHoleNumber, AfterHoleNumber, CurrentHoleNumber, tagTypeCodeID, tagID);
                             //内径
                             if (opName.Contains("1020"))
                             {
@@ -944,7 +941,7 @@ namespace MesWork
                                 string ItemCode = ReadPLC(10500, opName).ToString();
                                 string AddressY = ReadPLC(10501, opName).ToString();
                                 string Margin = ReadPLC(10502, opName).ToString();
-                                MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode, AddressY, Margin, tagTypeCodeID, "mm", "内径检测值", 1, 1, tagID);
+                                B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode, AddressY, Margin, tagTypeCodeID, "mm", "内径检测值", 1, 1, tagID);
                             }
                             //游隙
                             if (opName.Contains("1070"))
@@ -962,9 +959,9 @@ namespace MesWork
                                 string AddressY3 = ReadPLC(10531, opName).ToString();
                                 string Margin3 = ReadPLC(10532, opName).ToString();
 
-                                MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode1, AddressY1, Margin1, tagTypeCodeID, "道", "游隙测量", 1, 1, tagID);
-                                MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode2, AddressY2, Margin2, tagTypeCodeID, "mm", "装配高", 1, 2, tagID);
-                                MesServerStore.B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode3, AddressY3, Margin3, tagTypeCodeID, "个", "灵活性", 1, 3, tagID);
+                                B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode1, AddressY1, Margin1, tagTypeCodeID, "道", "游隙测量", 1, 1, tagID);
+                                B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode2, AddressY2, Margin2, tagTypeCodeID, "mm", "装配高", 1, 2, tagID);
+                                B_DB_Opera.Event_ProduceCount_ChangedData(opName, ItemCode3, AddressY3, Margin3, tagTypeCodeID, "个", "灵活性", 1, 3, tagID);
                             }
                         }
                     }
@@ -981,13 +978,13 @@ namespace MesWork
                     // included, so an alarm already active at startup is recorded.
                     if (tagValue == "1")
                     {
-                        MesServerStore.B_DB_Opera.Event_AlarmAndTip_Start(opName, typeCodeID, tagName, tagID, 1);
+                        B_DB_Opera.Event_AlarmAndTip_Start(opName, typeCodeID, tagName, tagID, 1);
                     }
                 }
                 // The signal log skips the first value.
                 if (isFirstValue != "1")
                 {
-                    MesServerStore.B_DB_Opera.Event_Signal_Log(opName, typeCodeID, tagValue, tagID);
+                    B_DB_Opera.Event_Signal_Log(opName, typeCodeID, tagValue, tagID);
                 }
             }
             catch (Exception ex) { }
