@@ -19,20 +19,20 @@ namespace MesWork.Tests
             JsonConvert.DeserializeObject<ScadaConfig>(File.ReadAllText("config.json")).MachineTool.Single(m => m.Type == "AGV").ConnectStr;
 
         [Fact]
-        public void J14_Agv_FiresTheFirstMoveByAidOncePerChange_AndIsOfflineWithoutItsDatabase()
+        public void Agv_FiresTheFirstMoveByAidOncePerChange_AndIsOfflineWithoutItsDatabase()
         {
             string conn = AgvConnectStr;
             Assert.True(MysqlClient.ExecQuerySQL("DELETE FROM agv_from_to; INSERT INTO agv_from_to (aid, from_loc, to_loc) VALUES (2, 'A2', 'B2'), (1, 'A1', 'B1')", conn, out string err), err);
             AgvRead agv = new AgvRead();
             int mark = App.Mes.Mark();
-            agv.Start(conn, 100, 0, "J14_AGV", "OP_J14");
-            App.Mes.Wait(mark, "DT_C_B_TAG?{\"DeviceCode\":\"OP_J14\",\"TagID\":\"J14_AGV\",\"TagValue\":\"A1__B1\"}");
+            agv.Start(conn, 100, 0, "Agv_Move", "OP_Agv");
+            App.Mes.Wait(mark, "DT_C_B_TAG?{\"DeviceCode\":\"OP_Agv\",\"TagID\":\"Agv_Move\",\"TagValue\":\"A1__B1\"}");
             Thread.Sleep(400);
-            Assert.Single(App.Mes.Since(mark, "J14_AGV"));
+            Assert.Single(App.Mes.Since(mark, "Agv_Move"));
             Assert.True(agv.onLine);
 
             Assert.True(MysqlClient.ExecQuerySQL("UPDATE agv_from_to SET to_loc = 'C1' WHERE aid = 1", conn, out err), err);
-            App.Mes.Wait(mark, "\"TagID\":\"J14_AGV\",\"TagValue\":\"A1__C1\"");
+            App.Mes.Wait(mark, "\"TagID\":\"Agv_Move\",\"TagValue\":\"A1__C1\"");
 
             AgvRead offline = new AgvRead { connectStr = conn.Replace("Port=3306", "Port=1") };
             Assert.Equal("", offline.ReadAgv());
@@ -47,7 +47,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J6_Loop_RunsTheQueueInOrderOnSqlServer_AndTheCheckReportsOnline()
+        public void Loop_RunsTheQueueInOrderOnSqlServer_AndTheCheckReportsOnline()
         {
             List<string> calls = new List<string>();
             int port = App.FreePort();
@@ -56,9 +56,9 @@ namespace MesWork.Tests
             string saved = MesWorkForm.ConnectionString;
             MesWorkForm.ConnectionString = saved.Replace("Data Source=127.0.0.1", "Data Source=127.0.0.1," + port);
             App.TakeQueue();
-            B_DB_Opera.Event_WorkStart("OP_J6", 2, "P1", "J6_1");
-            B_DB_Opera.Event_Signal_Log("OP_J6", 3, "v", "J6_2");
-            B_DB_Opera.MES_StatusChange("OP_J6", 5, "2026-12-14 08:00:00");
+            B_DB_Opera.Event_WorkStart("OP_Sql", 2, "P1", "Sql_1");
+            B_DB_Opera.Event_Signal_Log("OP_Sql", 3, "v", "Sql_2");
+            B_DB_Opera.MES_StatusChange("OP_Sql", 5, "2026-12-14 08:00:00");
             Func<string[]> procedures = () => { lock (calls) return calls.Where(c => !c.StartsWith("select")).Select(c => Regex.Replace(c, "@ChangeTime=[-0-9]+ [:.0-9]+ ", "@ChangeTime=T ")).ToArray(); };
             try
             {
@@ -73,23 +73,23 @@ namespace MesWork.Tests
                 server.Stop();
             }
             Assert.Equal(new[] {
-                "Event_WorkStart @OpName=OP_J6 @TagTypeCodeID=2 @PartType=P1 @ChangeTime=T @TagID=J6_1",
-                "Event_Signal_Log @OpName=OP_J6 @TagTypeCodeID=3 @Value=v @ChangeTime=T @TagID=J6_2",
-                "设备管理_状态变化新增 @opName=OP_J6 @StatusCode=5 @TriggerTime=2026-12-14 08:00:00" }, procedures());
+                "Event_WorkStart @OpName=OP_Sql @TagTypeCodeID=2 @PartType=P1 @ChangeTime=T @TagID=Sql_1",
+                "Event_Signal_Log @OpName=OP_Sql @TagTypeCodeID=3 @Value=v @ChangeTime=T @TagID=Sql_2",
+                "设备管理_状态变化新增 @opName=OP_Sql @StatusCode=5 @TriggerTime=2026-12-14 08:00:00" }, procedures());
             Assert.Contains("select getdate()", calls);
             Assert.Empty(MesWorkForm.taskSql);
         }
 
         [Fact]
-        public void J6_Loop_LogsEachFailureWithoutQuotes_AndTheCheckReportsOffline()
+        public void Loop_LogsEachFailureWithoutQuotes_AndTheCheckReportsOffline()
         {
             App.TakeQueue();
             B_DB_Opera.ClearLog();
             B_DB_Opera.Exec_DispatchSql();
             string saved = MesWorkForm.ConnectionString;
-            MesWorkForm.ConnectionString = "Data Source=127.0.0.1," + App.FreePort() + ";J6 Key='x'";
+            MesWorkForm.ConnectionString = "Data Source=127.0.0.1," + App.FreePort() + ";Bad Key='x'";
             int before = App.LogText().Length;
-            Func<int> failures = () => Regex.Matches(App.LogText().Substring(before), @"【类别：Alarm】\r\n【内容】：Keyword not supported: \*\*j6 key\*\*").Count;
+            Func<int> failures = () => Regex.Matches(App.LogText().Substring(before), @"【类别：Alarm】\r\n【内容】：Keyword not supported: \*\*bad key\*\*").Count;
             try
             {
                 App.RunFor(() => App.Call("Loop"), () => failures() == 2);

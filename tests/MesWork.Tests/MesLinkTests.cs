@@ -82,7 +82,7 @@ namespace MesWork.Tests
         private void WaitSeen(string text) => App.Until(() => { lock (seen) return seen.Exists(l => l != null && l.StartsWith(text)); });
 
         [Fact]
-        public void J7_Mqtt_PublishesOnTheMessagesTopic_ReplaysOnRequest_AndStops()
+        public void Mqtt_PublishesOnTheMessagesTopic_ReplaysOnRequest_AndStops()
         {
             Run(() => App.Form.StartAsync("127.0.0.1:" + port + ",UT_SUB"));
             App.Until(() => OnLine);
@@ -99,7 +99,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J7_Mqtt_ConnectsAndSubscribesAgainAfterTheBrokerRestarts()
+        public void Mqtt_ConnectsAndSubscribesAgainAfterTheBrokerRestarts()
         {
             Run(() => App.Form.StartAsync("127.0.0.1:" + port + ",UT_SUB2"));
             App.Until(() => OnLine);
@@ -117,11 +117,11 @@ namespace MesWork.Tests
     public class TcpLinkTests
     {
         [Fact]
-        public void J7_Tcp_SendsToThePeer_AndThePeersRequestIsHandled()
+        public void Tcp_SendsToThePeer_AndThePeersRequestIsHandled()
         {
             int mark = App.Mes.Mark();
-            MesWorkForm.SendMsg("J7 tcp");
-            App.Mes.Wait(mark, "J7 tcp");
+            MesWorkForm.SendMsg("over tcp");
+            App.Mes.Wait(mark, "over tcp");
             App.Mes.Send("DT|B_C_DT_WebLoaded");
             App.Mes.Wait(mark, "DT_C_B_TAG?{\"DeviceCode\":\"OP1000\",\"TagID\":\"71000010\"");
 

@@ -22,7 +22,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J3_APlcTagChange_GoesToTheMesAsATagMessage()
+        public void APlcTagChange_GoesToTheMesAsATagMessage()
         {
             int mark = App.Mes.Mark();
             App.Form.StartServer(100);
@@ -39,7 +39,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J3_TagValues_AreConvertedByTypeAndCode()
+        public void TagValues_AreConvertedByTypeAndCode()
         {
             int mark = App.Mes.Mark();
             Change("OP_C", 901, true, "1", 11, "C1");
@@ -55,7 +55,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J3_HoleCountChange_QueuesCountsAndTheStationsMeasurements()
+        public void HoleCountChange_QueuesCountsAndTheStationsMeasurements()
         {
             PlcLinkForm.WritePLC(201, "OP1070", "5");
             PlcLinkForm.WritePLC(202, "OP1070", "3");
@@ -77,7 +77,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J3_AlarmStartsOnlyOnOne_AndTheSignalLogSkipsFirstValues()
+        public void AlarmStartsOnlyOnOne_AndTheSignalLogSkipsFirstValues()
         {
             App.TakeQueue();
             Change("OP1010", 901, true, "1", 11, "A1");
@@ -90,7 +90,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J4_WebLoaded_ReplaysEveryCachedTagConverted()
+        public void WebLoaded_ReplaysEveryCachedTagConverted()
         {
             ConcurrentDictionary<string, object> cache = (ConcurrentDictionary<string, object>)PlcLinkForm.DriverCache["Cache_Tag"];
             int mark = App.Mes.Mark();
@@ -103,7 +103,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J5_StationStatus_QueuesAnInsertAndAnUpdatePerStation()
+        public void StationStatus_QueuesAnInsertAndAnUpdatePerStation()
         {
             int stations = PlcLinkForm.opNameList.Count;
             foreach (string procedure in new[] { "StationNameStatus_Insert", "StationNameStatus_Update" })
@@ -119,13 +119,13 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J12_AxisGroup_IsPublishedAsJoints_AndAFaultValueSkipsTheCycle()
+        public void AxisGroup_IsPublishedAsJoints_AndAFaultValueSkipsTheCycle()
         {
             int mark = App.Mes.Mark();
             B_Read_N_Axis axis = new B_Read_N_Axis();
-            axis.Start(50, 600000, "AXIS_1", App.Joints("J12_", 4), "J12", "J12");
-            App.Mes.Wait(mark, "DT_B_C_ROBOT?", "\"JointName\":\"J12_2\"", "\"Value\":\"-20.25\"");
-            App.Mes.Wait(mark, "DT_C_B_INFO_FAST?", "\"JointName\":\"J12_4\"", "\"Value\":\"90\"");
+            axis.Start(50, 600000, "AXIS_1", App.Joints("Axis_", 4), "Axis", "Axis");
+            App.Mes.Wait(mark, "DT_B_C_ROBOT?", "\"JointName\":\"Axis_2\"", "\"Value\":\"-20.25\"");
+            App.Mes.Wait(mark, "DT_C_B_INFO_FAST?", "\"JointName\":\"Axis_4\"", "\"Value\":\"90\"");
 
             axis.Read_N_Axis(out bool ok);
             Assert.True(ok);
@@ -142,30 +142,30 @@ namespace MesWork.Tests
                 PlcLinkForm.WritePLC("71050002", "35");
             }
             int later = App.Mes.Mark();
-            App.Mes.Wait(later, "DT_C_B_STATUS?", "\"Id\":\"J12\"", "{\"AxisName\":\"J3\",\"AxisValue\":\"35\"}");
+            App.Mes.Wait(later, "DT_C_B_STATUS?", "\"Id\":\"Axis\"", "{\"AxisName\":\"J3\",\"AxisValue\":\"35\"}");
 
             B_Read_N_Axis threeOfFour = new B_Read_N_Axis();
-            threeOfFour.Start(50, 600000, "AXIS_1", App.Joints("J12T_", 3), "J12T", "J12T");
+            threeOfFour.Start(50, 600000, "AXIS_1", App.Joints("AxisShort_", 3), "AxisShort", "AxisShort");
             threeOfFour.Read_N_Axis(out ok);
             Assert.False(ok);
         }
 
         [Fact]
-        public void J13_AxisCard_JoinsWholeAndThousandthParts()
+        public void AxisCard_JoinsWholeAndThousandthParts()
         {
             int mark = App.Mes.Mark();
-            new B_Read_N_AxisCard().Start(50, 600000, "AXIS_CARD_1", App.Joints("J13_", 3));
-            string msg = App.Mes.Wait(mark, "DT_B_C_ROBOT?", "\"JointName\":\"J13_1\"");
-            Assert.Contains("\"JointName\":\"J13_1\",\"ModelCode\":null,\"JointType\":null,\"Axis\":\"z\",\"Flip\":\"1\",\"Value\":\"45.12\"", msg);
+            new B_Read_N_AxisCard().Start(50, 600000, "AXIS_CARD_1", App.Joints("Card_", 3));
+            string msg = App.Mes.Wait(mark, "DT_B_C_ROBOT?", "\"JointName\":\"Card_1\"");
+            Assert.Contains("\"JointName\":\"Card_1\",\"ModelCode\":null,\"JointType\":null,\"Axis\":\"z\",\"Flip\":\"1\",\"Value\":\"45.12\"", msg);
             Assert.Contains("\"Value\":\"10.005\"", msg);
             Assert.Contains("\"Value\":\"-2.75\"", msg);
 
-            new B_Read_N_AxisCard().Start(50, 600000, "AXIS_CARD_1", App.Joints("J13T_", 2));
-            App.Mes.Wait(mark, "DT_B_C_ROBOT?", "\"JointName\":\"J13T_2\"", "\"Value\":\"10.005\"");
+            new B_Read_N_AxisCard().Start(50, 600000, "AXIS_CARD_1", App.Joints("CardShort_", 2));
+            App.Mes.Wait(mark, "DT_B_C_ROBOT?", "\"JointName\":\"CardShort_2\"", "\"Value\":\"10.005\"");
         }
 
         [Fact]
-        public void J16_SlowInfo_SendsTaskNoAgvMoveAndSortedSlots()
+        public void SlowInfo_SendsTaskNoAgvMoveAndSortedSlots()
         {
             MesWorkForm.agvRead = new AgvRead { from_loc = "A1", to_loc = "B2" };
             int mark = App.Mes.Mark();
@@ -176,7 +176,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J18_PlcMonitor_AnEditedValueReachesThePlcAndTheMes()
+        public void PlcMonitor_AnEditedValueReachesThePlcAndTheMes()
         {
             App.Call("label_Monitor_PLC_Click", null, EventArgs.Empty);
             OpcForm monitor = Application.OpenForms.OfType<OpcForm>().Last();

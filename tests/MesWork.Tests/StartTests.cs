@@ -13,7 +13,7 @@ namespace MesWork.Tests
         static StartTests() => App.Form.GetType();
 
         [Fact]
-        public void J1_LoadDevice_KeepsEachEnabledDeviceOfConfigJson()
+        public void LoadDevice_KeepsEachEnabledDeviceOfConfigJson()
         {
             ScadaConfig config = JsonConvert.DeserializeObject<ScadaConfig>(File.ReadAllText("config.json"));
             MachineToolConfig off = JsonConvert.DeserializeObject<MachineToolConfig>(JsonConvert.SerializeObject(config.MachineTool[0]));
@@ -40,12 +40,12 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J2_StatusIcons_ShowARobotOtherThanKuka_AndTheQueueCount()
+        public void StatusIcons_ShowARobotOtherThanKuka_AndTheQueueCount()
         {
             PictureBox robotIcon = App.Field<PictureBox>(App.Form, "pb_OnLine_ROBOT");
             B_Robot_Espon robot = new B_Robot_Espon { OnLine = true };
             MesWorkForm.dc_Robot.Clear();
-            MesWorkForm.dc_Robot.Add("ROBOTEPSON|J2", robot);
+            MesWorkForm.dc_Robot.Add("ROBOTEPSON|Status", robot);
 
             App.Call("Show_OnLineState");
             Color online = ((Bitmap)robotIcon.Image).GetPixel(12, 12);
@@ -64,7 +64,7 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J2_DoubleClickOnTheButtonPanel_ShowsAndHidesTheMenu()
+        public void DoubleClickOnTheButtonPanel_ShowsAndHidesTheMenu()
         {
             Panel menu = App.Field<Panel>(App.Form, "panel_Menu");
             bool before = menu.Visible;
@@ -75,9 +75,9 @@ namespace MesWork.Tests
         }
 
         [Fact]
-        public void J20_WriteLog_ReachesTheLogFileOfAppConfig()
+        public void WriteLog_ReachesTheLogFileOfAppConfig()
         {
-            string text = "J20 " + Guid.NewGuid();
+            string text = "WriteLog " + Guid.NewGuid();
             MesWorkForm.WriteLog(text);
             Assert.Contains(text, App.LogText());
         }
